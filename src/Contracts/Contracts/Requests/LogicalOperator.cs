@@ -1,0 +1,8 @@
+namespace TelnoVex.R1Engine.Common.Contracts.Requests
+{
+    public enum LogicalOperator
+    {
+        And = 0,
+        Or,
+    }
+}

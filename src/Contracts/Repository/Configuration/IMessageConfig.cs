@@ -1,0 +1,8 @@
+using TelnoVex.R1Engine.Enums;
+namespace TelnoVex.R1Engine.Common.Repository.Configuration
+{
+    public interface IMessageConfig
+    {
+        string GetMessage(int IdMessaggio, LinguaEnum lingua);
+    }
+}
