@@ -2,6 +2,7 @@ using Microsoft.Extensions.Configuration;
 using TelnoVex.R1Engine.Common.Repository;
 using TelnoVex.R1Engine.Common.Repository.Configuration;
 using TelnoVex.R1Engine.Common.Service;
+using TelnoVex.R1Engine.Common.Enums;
 using TelnoVex.R1Engine.Enums;
 using System.Collections.Generic;
 using System.Linq;
@@ -33,7 +34,7 @@ namespace TelnoVex.R1Engine.Common.Api
         #endregion
 
         #region Public Methods
-        public string GetMessage(int IdMessaggio, LinguaEnum lingua)
+        public string GetMessage(int IdMessaggio, LanguagesEnum lingua)
         {
             if (Messages == null)
             {

@@ -1,4 +1,3 @@
-using TelnoVex.R1Engine.Common.Contracts.Params;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -50,7 +49,7 @@ namespace TelnoVex.R1Engine.Common.Data
         public string AttributeName { get; set; }
 
         //Tipo dell'attributo su DB
-        public R1Engine.Enums.CustomFieldDataTypeEnum AttributeDBType { get; set; }
+        public Enums.PropertyDataType AttributeDBType { get; set; }
 
         //Tipo dell'attributo sulla entity
         public Type AttributeEntityType { get; set; }

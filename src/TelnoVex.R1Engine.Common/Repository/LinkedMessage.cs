@@ -1,4 +1,5 @@
 using TelnoVex.R1Engine.Common.Data;
+using TelnoVex.R1Engine.Common.Enums;
 using TelnoVex.R1Engine.Enums;
 
 namespace TelnoVex.R1Engine.Common.Repository
@@ -6,7 +7,7 @@ namespace TelnoVex.R1Engine.Common.Repository
     public class LinkedMessage : EntityBase
     {
         public MicroserviceEnum MicroServizio { get; set; }
-        public LinguaEnum Lingua { get; set; }
+        public LanguagesEnum Lingua { get; set; }
         public int IdMessaggio { get; set; }
         public string Messaggio { get; set; }
     }

@@ -2,7 +2,7 @@ using Microsoft.AspNetCore.Http;
 using Microsoft.Extensions.Configuration;
 using TelnoVex.R1Engine.Common.Data;
 using TelnoVex.R1Engine.Common.Repository.Configuration;
-using TelnoVex.R1Engine.Enums;
+using TelnoVex.R1Engine.Common.Enums;
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -65,9 +65,9 @@ namespace TelnoVex.R1Engine.Common.Api.Web
             return strCompanyKey;
         }
 
-        public LinguaEnum ReadLanguageCode()
+        public LanguagesEnum ReadLanguageCode()
         {
-            LinguaEnum linguaEnum = default;
+            LanguagesEnum linguaEnum = default;
             Microsoft.Extensions.Primitives.StringValues stringLingua = default;
 
             if (HttpContextAccessor?.HttpContext != null)

@@ -1,5 +1,5 @@
 using TelnoVex.R1Engine.Common.Data;
-using TelnoVex.R1Engine.Enums;
+using TelnoVex.R1Engine.Common.Enums;
 using System.Collections.Generic;
 
 namespace TelnoVex.R1Engine.Common.Repository.Configuration
@@ -10,7 +10,7 @@ namespace TelnoVex.R1Engine.Common.Repository.Configuration
         List<UserTableSpecification> CustomTables { get; set; }
         string ReadCompanyKey();
         string IsolationLevel();
-        LinguaEnum ReadLanguageCode();
+        LanguagesEnum ReadLanguageCode();
         string ReadUserName();
         string ReadUserId();
         string GetCustomDll();

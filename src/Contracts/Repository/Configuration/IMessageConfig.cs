@@ -1,8 +1,8 @@
-using TelnoVex.R1Engine.Enums;
+using TelnoVex.R1Engine.Common.Enums;
 namespace TelnoVex.R1Engine.Common.Repository.Configuration
 {
     public interface IMessageConfig
     {
-        string GetMessage(int IdMessaggio, LinguaEnum lingua);
+        string GetMessage(int IdMessaggio, LanguagesEnum lingua);
     }
 }

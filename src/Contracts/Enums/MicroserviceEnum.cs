@@ -1,0 +1,7 @@
+namespace TelnoVex.R1Engine.Enums
+{
+    public enum MicroserviceEnum
+    {
+        R1Engine
+    }
+}

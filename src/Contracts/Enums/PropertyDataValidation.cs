@@ -1,0 +1,8 @@
+namespace TelnoVex.R1Engine.Enums
+{
+    public enum PropertyDataValidation
+    {
+        Any,
+        ReadOnly
+    }
+}

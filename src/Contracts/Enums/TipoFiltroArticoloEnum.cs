@@ -1,0 +1,6 @@
+namespace TelnoVex.R1Engine.Enums
+{
+    public enum TipoFiltroArticoloEnum
+    {
+    }
+}

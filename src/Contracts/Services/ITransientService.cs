@@ -1,0 +1,6 @@
+namespace TelnoVex.R1Engine.Common.Service
+{
+    public interface ITransientService<TEntity>
+    {
+    }
+}
