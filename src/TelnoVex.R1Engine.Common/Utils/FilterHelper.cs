@@ -322,7 +322,7 @@ namespace TelnoVex.R1Engine.Common.Utils
           if (predicate.FilterValues.Count > 0 &&
               predicate.FilterValues[0]    != null)
           {
-            expString = string.Format(" {0} ({1} <= {{" + parN + "}} ",
+            expString = string.Format(" {0} ({1} < {{" + parN + "}} ",
                                       predicate.LogicalOperator,
                                       predicate.FilterName);
             parN++;
@@ -334,11 +334,11 @@ namespace TelnoVex.R1Engine.Common.Utils
               predicate.FilterValues[1]    != null)
           {
             if (string.IsNullOrEmpty(expString))
-              expString = string.Format(" {0} and {1} >= {{" + parN + "}}  ",
+              expString = string.Format(" {0} and {1} > {{" + parN + "}}  ",
                                         expString,
                                         predicate.FilterName);
             else
-              expString = string.Format(" {0} and {1} >= {{" + parN + "}} ) ",
+              expString = string.Format(" {0} or {1} > {{" + parN + "}} ) ",
                                         expString,
                                         predicate.FilterName);
             parN++;
@@ -387,7 +387,7 @@ namespace TelnoVex.R1Engine.Common.Utils
           foreach (var value in predicate.FilterValues)
             if (value != null)
             {
-              expString = string.Format(" {0} {1} <> {{" + parN + "}} and ",
+              expString = string.Format("{0} {1} <> {{" + parN + "}} and ",
                                         expString,
                                         predicate.FilterName);
               parN++;
@@ -396,7 +396,7 @@ namespace TelnoVex.R1Engine.Common.Utils
             }
             else
             {
-              expString = string.Format(" {0} {1} is not null and ",
+              expString = string.Format("{0} {1} is not null and ",
                                         expString,
                                         predicate.FilterName);
             }
@@ -668,7 +668,7 @@ namespace TelnoVex.R1Engine.Common.Utils
           if (predicate.FilterValues.Count > 0 &&
               predicate.FilterValues[0]    != null)
           {
-            expString = string.Format(" {0} (@{1} <= @{2} ",
+            expString = string.Format(" {0} (@{1} < @{2} ",
                                       predicate.LogicalOperator,
                                       predicate.FilterName,
                                       parN);
@@ -681,12 +681,12 @@ namespace TelnoVex.R1Engine.Common.Utils
               predicate.FilterValues[1]    != null)
           {
             if (string.IsNullOrEmpty(expString))
-              expString = string.Format(" {0} and @{1} >= @{2} ",
+              expString = string.Format(" {0} and @{1} > @{2} ",
                                         expString,
                                         predicate.FilterName,
                                         parN);
             else
-              expString = string.Format(" {0} and @{1} >= @{2}) ",
+              expString = string.Format(" {0} or @{1} > @{2}) ",
                                         expString,
                                         predicate.FilterName,
                                         parN);
@@ -737,7 +737,7 @@ namespace TelnoVex.R1Engine.Common.Utils
           foreach (var value in predicate.FilterValues)
             if (value != null)
             {
-              expString = string.Format(" {0} @{1} != @{2} and ",
+              expString = string.Format("{0} @{1} != @{2} and ",
                                         expString,
                                         predicate.FilterName,
                                         parN);
@@ -747,7 +747,7 @@ namespace TelnoVex.R1Engine.Common.Utils
             }
             else
             {
-              expString = string.Format(" {0} @{1} != null and ",
+              expString = string.Format("{0} @{1} != null and ",
                                         expString,
                                         predicate.FilterName,
                                         parN);
