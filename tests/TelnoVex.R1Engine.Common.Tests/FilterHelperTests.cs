@@ -45,6 +45,10 @@ namespace TelnoVex.R1Engine.Common.Tests
         [InlineData("Codice", FilterOperator.ContainConcat, "A01 B02", "A01", "B02")]
         [InlineData("Qty", FilterOperator.Between, "A02 B01", 10, 20)]
         [InlineData("Qty", FilterOperator.NotBetween, "A01 B02", 10, 20)]
+        [InlineData("Qty", FilterOperator.Between, "A02 B01 B02", 10, null)]
+        [InlineData("Qty", FilterOperator.Between, "A01 A02 B01", null, 20)]
+        [InlineData("Qty", FilterOperator.NotBetween, "A01", 10, null)]
+        [InlineData("Qty", FilterOperator.NotBetween, "B02", null, 20)]
         [InlineData("Qty", FilterOperator.In, "A01 B02", 5, 25)]
         [InlineData("Qty", FilterOperator.NotIn, "A02 B01", 5, 25)]
         public void BuildDynamicWhereClause_EachOperator_KeepsTheMatches(string name, FilterOperator op, string expected, params object[] values)
@@ -107,6 +111,16 @@ namespace TelnoVex.R1Engine.Common.Tests
         {
             Assert.Equal("(Qty < {0} or Qty > {1} )", Sql(Filter(P("Qty", FilterOperator.NotBetween, 10, 20)), out var parameters));
             Assert.Equal(new object[] { 10, 20 }, parameters);
+        }
+
+        [Fact]
+        public void Between_LowerBoundOnly_AfterAnotherPredicate_ClosesItsBracket()
+        {
+            var filter = Filter(P("Codice", FilterOperator.StartWith, "A"), P("Qty", FilterOperator.Between, 10));
+
+            Assert.Equal("A02", Codici(filter));
+            Assert.Equal("Codice like {0}+'%' And (Qty >= {1} )", Sql(filter, out var parameters));
+            Assert.Equal(new object[] { "A", 10 }, parameters);
         }
 
         [Fact]

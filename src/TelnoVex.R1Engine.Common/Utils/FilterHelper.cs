@@ -281,7 +281,7 @@ namespace TelnoVex.R1Engine.Common.Utils
           break;
 
         case FilterOperator.Between:
-          valueTyp = predicate.FilterValues.FirstOrDefault()?.GetType();
+          valueTyp = predicate.FilterValues.FirstOrDefault(v => v != null)?.GetType();
           expString = string.Empty;
 
           if (predicate.FilterValues.Count > 0 &&
@@ -310,13 +310,15 @@ namespace TelnoVex.R1Engine.Common.Utils
             parList.Add(Convert.ChangeType(predicate.FilterValues[1],
                                            valueTyp));
           }
+          else if (!string.IsNullOrEmpty(expString))
+            expString += ") ";
 
           sb.Append(expString);
 
           break;
 
         case FilterOperator.NotBetween:
-          valueTyp  = predicate.FilterValues.FirstOrDefault()?.GetType();
+          valueTyp  = predicate.FilterValues.FirstOrDefault(v => v != null)?.GetType();
           expString = string.Empty;
 
           if (predicate.FilterValues.Count > 0 &&
@@ -345,6 +347,8 @@ namespace TelnoVex.R1Engine.Common.Utils
             parList.Add(Convert.ChangeType(predicate.FilterValues[1],
                                            valueTyp));
           }
+          else if (!string.IsNullOrEmpty(expString))
+            expString += ") ";
 
           sb.Append(expString);
 
@@ -624,7 +628,7 @@ namespace TelnoVex.R1Engine.Common.Utils
           break;
 
         case FilterOperator.Between:
-          valueTyp = predicate.FilterValues.FirstOrDefault()?.GetType();
+          valueTyp = predicate.FilterValues.FirstOrDefault(v => v != null)?.GetType();
           expString = string.Empty;
 
           if (predicate.FilterValues.Count > 0 &&
@@ -656,13 +660,15 @@ namespace TelnoVex.R1Engine.Common.Utils
             parList.Add(Convert.ChangeType(predicate.FilterValues[1],
                                            valueTyp));
           }
+          else if (!string.IsNullOrEmpty(expString))
+            expString += ") ";
 
           sb.Append(expString);
 
           break;
 
         case FilterOperator.NotBetween:
-          valueTyp = predicate.FilterValues.FirstOrDefault()?.GetType();
+          valueTyp = predicate.FilterValues.FirstOrDefault(v => v != null)?.GetType();
           expString = string.Empty;
 
           if (predicate.FilterValues.Count > 0 &&
@@ -694,6 +700,8 @@ namespace TelnoVex.R1Engine.Common.Utils
             parList.Add(Convert.ChangeType(predicate.FilterValues[1],
                                            valueTyp));
           }
+          else if (!string.IsNullOrEmpty(expString))
+            expString += ") ";
 
           sb.Append(expString);
 
