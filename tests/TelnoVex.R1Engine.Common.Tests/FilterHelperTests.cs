@@ -124,6 +124,19 @@ namespace TelnoVex.R1Engine.Common.Tests
         }
 
         [Fact]
+        public void UpperBoundOnly_Or_AfterAnotherPredicate_IsJoinedWithOr()
+        {
+            var between    = P("Qty", FilterOperator.Between, null, 20);
+            var notBetween = P("Qty", FilterOperator.NotBetween, null, 20);
+            between.LogicalOperator = notBetween.LogicalOperator = LogicalOperator.Or;
+
+            Assert.Equal("A01 A02 B01", Codici(Filter(P("Codice", FilterOperator.StartWith, "A"), between)));
+            Assert.Equal("Codice like {0}+'%' Or Qty <= {1}", Sql(Filter(P("Codice", FilterOperator.StartWith, "A"), between), out _));
+            Assert.Equal("A01 A02 B02", Codici(Filter(P("Codice", FilterOperator.StartWith, "A"), notBetween)));
+            Assert.Equal("Codice like {0}+'%' Or Qty > {1}", Sql(Filter(P("Codice", FilterOperator.StartWith, "A"), notBetween), out _));
+        }
+
+        [Fact]
         public void NotIn_TwoValues_FirstOrNot_InSubGroupOrNot()
         {
             Assert.Equal("( Qty <> {0} and Qty <> {1} )", Sql(Filter(P("Qty", FilterOperator.NotIn, 5, 25)), out _));

@@ -299,8 +299,8 @@ namespace TelnoVex.R1Engine.Common.Utils
               predicate.FilterValues[1]    != null)
           {
             if (string.IsNullOrEmpty(expString))
-              expString = string.Format(" {0} and {1} <= {{" + parN + "}} ",
-                                        expString,
+              expString = string.Format(" {0} {1} <= {{" + parN + "}} ",
+                                        predicate.LogicalOperator,
                                         predicate.FilterName);
             else
               expString = string.Format(" {0} and {1} <= {{" + parN + "}}) ",
@@ -336,8 +336,8 @@ namespace TelnoVex.R1Engine.Common.Utils
               predicate.FilterValues[1]    != null)
           {
             if (string.IsNullOrEmpty(expString))
-              expString = string.Format(" {0} and {1} > {{" + parN + "}}  ",
-                                        expString,
+              expString = string.Format(" {0} {1} > {{" + parN + "}}  ",
+                                        predicate.LogicalOperator,
                                         predicate.FilterName);
             else
               expString = string.Format(" {0} or {1} > {{" + parN + "}} ) ",
@@ -647,8 +647,8 @@ namespace TelnoVex.R1Engine.Common.Utils
               predicate.FilterValues[1]    != null)
           {
             if (string.IsNullOrEmpty(expString))
-              expString = string.Format(" {0} and @{1} <= @{2} ",
-                                        expString,
+              expString = string.Format(" {0} @{1} <= @{2} ",
+                                        predicate.LogicalOperator,
                                         predicate.FilterName,
                                         parN);
             else
@@ -687,8 +687,8 @@ namespace TelnoVex.R1Engine.Common.Utils
               predicate.FilterValues[1]    != null)
           {
             if (string.IsNullOrEmpty(expString))
-              expString = string.Format(" {0} and @{1} > @{2} ",
-                                        expString,
+              expString = string.Format(" {0} @{1} > @{2} ",
+                                        predicate.LogicalOperator,
                                         predicate.FilterName,
                                         parN);
             else
