@@ -42,6 +42,7 @@ namespace TelnoVex.R1Engine.Common.Tests
             var config = Config(context, "missing.dll");
 
             Assert.Equal("BETA", config.ReadCompanyKey());
+            Assert.Null(config.ReadUserId());
             Assert.Equal(LanguagesEnum.English, config.ReadLanguageCode());
             Assert.Equal("", config.GetCustomDll());
         }

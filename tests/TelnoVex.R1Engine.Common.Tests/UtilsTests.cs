@@ -33,7 +33,7 @@ namespace TelnoVex.R1Engine.Common.Tests
         [Fact]
         public void ValidationResponseAndServiceException_CollectTheMessages()
         {
-            foreach (IValidationResponse response in new IValidationResponse[] { new ValidationResponse(), new ServiceException() })
+            foreach (IValidationResponse response in new IValidationResponse[] { new ValidationResponse(), new ValidationResponse(new ValidationResult[0]), new ServiceException() })
             {
                 response.AddMessage("Codice obbligatorio", memberName: "Codice");
                 response.AddMessage(new ValidationResult("Qty bassa", "Qty", ValidationLevelEnum.Warn));

@@ -99,7 +99,7 @@ namespace TelnoVex.R1Engine.Common.Api.Web
             if (HttpContextAccessor?.HttpContext != null)
             {
                 result = HttpContextAccessor.HttpContext.User.
-                    FindFirst("http://schemas.xmlsoap.org/ws/2005/05/identity/claims/nameidentifier").
+                    FindFirst("http://schemas.xmlsoap.org/ws/2005/05/identity/claims/nameidentifier")?.
                     Value;
             }
 

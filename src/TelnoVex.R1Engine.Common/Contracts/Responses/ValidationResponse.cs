@@ -1,6 +1,7 @@
 using TelnoVex.R1Engine.Common.Data;
 using TelnoVex.R1Engine.Common.Enums;
 using System.Collections.Generic;
+using System.Linq;
 
 namespace TelnoVex.R1Engine.Common.Contracts.Responses
 {
@@ -15,7 +16,7 @@ namespace TelnoVex.R1Engine.Common.Contracts.Responses
 
         public ValidationResponse(IEnumerable<ValidationResult> validationResult)
         {
-            this.ValidationResults = validationResult ?? new List<ValidationResult>();
+            this.ValidationResults = validationResult?.ToList() ?? new List<ValidationResult>();
         }
 
         public ValidationResponse(string message, ValidationLevelEnum validationLevel = ValidationLevelEnum.Error, string memberName = null)
