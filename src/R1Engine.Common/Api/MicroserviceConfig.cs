@@ -18,7 +18,7 @@ namespace TelnoVex.R1Engine.Common.Api
             this.linkedService = linkedService;
             if (Microservices == null)
             {
-                this.InitMicorservices();
+                this.InitMicroservices();
             }
         }
         public LinkedMicroservice GetMicroserviceInfo(MicroserviceEnum microserviceKey)
@@ -29,7 +29,7 @@ namespace TelnoVex.R1Engine.Common.Api
         }
 
         #region Private Methods
-        private void InitMicorservices()
+        private void InitMicroservices()
         {
             List<LinkedMicroservice> linkedMicroservices = this.linkedService.FetchMicroservicesInfoAsync().Result;
             Microservices = new List<LinkedMicroservice>();
