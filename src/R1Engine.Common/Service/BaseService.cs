@@ -25,8 +25,7 @@ namespace TelnoVex.R1Engine.Common.Service
         public virtual async Task<int> CountAsync(Expression<Func<TEntity, bool>> filterExpression = null)
         {
             
-            int count = await repository.CountAsync(filterExpression);
-            return count;
+            return await repository.CountAsync(filterExpression);
         }
 
         public virtual async Task DeleteAsync(TEntity entity)

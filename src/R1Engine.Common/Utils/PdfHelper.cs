@@ -1,13 +1,13 @@
 using DinkToPdf;
 using System;
 using System.Text;
-using static DinkToPdf.Contracts.IConverter;
+using DinkToPdf.Contracts;
 
 namespace TelnoVex.R1Engine.Common.Utils
 {
     public static class PdfHelper
     {
-        public static byte[] ConvertToPdfBytes(this global::DinkToPdf.Contracts.IConverter converter, string html)
+        public static byte[] ConvertToPdfBytes(this IConverter converter, string html)
         {
             HtmlToPdfDocument document = new HtmlToPdfDocument()
             {

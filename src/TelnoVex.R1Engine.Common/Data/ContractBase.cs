@@ -21,16 +21,16 @@ namespace TelnoVex.R1Engine.Common.Data
         [GridColumn(IsVisible = false)]
         public Dictionary<string, List<object>> TabelleUtente { get; set; }
 
-        [GridColumn(IsVisible = true, Index = (short)100)]
+        [GridColumn(IsVisible = true, Index = 100)]
         public string UtenteIns { get; set; }
 
-        [GridColumn(IsVisible = true, Index = (short)101)]
+        [GridColumn(IsVisible = true, Index = 101)]
         public DateTime? DataIns { get; set; }
 
-        [GridColumn(IsVisible = true, Index = (short)102)]
+        [GridColumn(IsVisible = true, Index = 102)]
         public string UtenteUpd { get; set; }
 
-        [GridColumn(IsVisible = true, Index = (short)103)]
+        [GridColumn(IsVisible = true, Index = 103)]
         public DateTime? DataUpd { get; set; }
 
         [Field("Annullato", DataValidation = PropertyDataValidation.ReadOnly, IsVisible = false)]

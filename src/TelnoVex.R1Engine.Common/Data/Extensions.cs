@@ -13,14 +13,12 @@ namespace TelnoVex.R1Engine.Common.Data
         {
             var entityParameter = Expression.Parameter(typeof(TEntity), "x");
 
-            BinaryExpression finalEx = null;
             Expression lastEx = Expression.Constant(true);
 
             foreach (var key in keys)
             {
                 MemberExpression prop = Expression.Property(entityParameter, key.Key);
-                finalEx = Expression.AndAlso(lastEx, Expression.Equal(prop, Expression.Constant(key.Value)));
-                lastEx = finalEx;
+                lastEx = Expression.AndAlso(lastEx, Expression.Equal(prop, Expression.Constant(key.Value)));
             }
 
             var lambda = Expression.Lambda<Func<TEntity, bool>>(lastEx, entityParameter);
